@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 namespace MangerService.ClientSection
 {
     public class ClientConfigurationService: BaseService
-    , Core.ClientSection.IClientConfigurationService
+    , IClientConfigurationService
 {
         public ClientConfigurationService(SqlContext db, IMapper mapper, IMongoDatabaseSettings mongoDBSettings, IMongoClient mongoClient) : base(db, mapper, mongoDBSettings, mongoClient)
         {

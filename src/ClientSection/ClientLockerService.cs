@@ -1,6 +1,5 @@
 using AutoMapper;
 using Core;
-using Core.ClientSection;
 using MangerModel.ClientSection;
 using Microsoft.EntityFrameworkCore;
 using Model;

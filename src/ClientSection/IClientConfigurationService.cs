@@ -1,8 +1,6 @@
 using Core.Model;
 using Model;
-using Model.PhysicalIdentitySection;
 using MangerModel.ClientSection;
-using MangerModel.PhysicalIdentitySection;
 
 namespace MangerService.ClientSection
 {

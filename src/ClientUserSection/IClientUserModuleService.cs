@@ -1,7 +1,6 @@
 using Model;
 using Core.Model;
 using Model.ClientSection;
-using Model.ClientUserSection;
 using MangerModel.ClientSection;
 using MangerModel.ClientUserSection;
 using Microsoft.EntityFrameworkCore;

@@ -1,5 +1,4 @@
 using Core.Model;
-using Model.ClientUserSection;
 using MangerModel.ClientUserSection;
 
 namespace MangerService.ClientUserSection

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Core.Model;
-using Model.ClientUserSection;
 using MangerModel.ClientUserSection;
 
 namespace MangerService.ClientUserSection

@@ -1,8 +1,6 @@
 using Microsoft.IdentityModel.Tokens;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
-using Core.Exceptions;
-using Core.Security;
 using Microsoft.EntityFrameworkCore;
 using Model;
 using Model.MangerSection;

@@ -1,0 +1,7 @@
+namespace Core.Interface
+{
+    public interface IClientInterface
+    {
+        int ClientId { get; set; }
+    }
+}

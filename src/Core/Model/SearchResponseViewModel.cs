@@ -1,0 +1,6 @@
+namespace Core.Model
+{
+    public class SearchResponseViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MangerService
+{
+    public interface IBaseService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MangerModel.ClientSection
+{
+    public class ClientViewModel
+    {
+    }
+}

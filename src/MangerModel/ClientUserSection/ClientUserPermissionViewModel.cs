@@ -1,0 +1,6 @@
+namespace MangerModel.ClientUserSection
+{
+    public class ClientUserPermissionViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MangerModel.MangerSection
+{
+    public class TokenRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MangerModel.TuningSection
+{
+    public class PartTypePermissionTypePageModel
+    {
+    }
+}

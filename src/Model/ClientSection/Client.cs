@@ -1,0 +1,6 @@
+namespace Model.ClientSection
+{
+    public class Client
+    {
+    }
+}

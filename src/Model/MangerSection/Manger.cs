@@ -1,0 +1,6 @@
+namespace Model.MangerSection
+{
+    public class Manger
+    {
+    }
+}

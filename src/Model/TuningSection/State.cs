@@ -1,0 +1,6 @@
+namespace Model.TuningSection
+{
+    public class State
+    {
+    }
+}
