@@ -33,16 +33,7 @@ namespace MangerService
         {
             var entity = Mapper.Map<T1>(model);
             db.Set<T1>().Add(entity);
-            try
-            {
-                await db.SaveChangesAsync();
-                return Mapper.Map<T2>(entity);
-            }
-            catch (Exception ex)
-            {
-                await LogError(ex, typeof(T1).Name + "/Insert", mangerId, model);
-                return default;
-            }
+            return await SaveAndMap(entity, model, mangerId, "Insert");
         }
 
         public Task<T2> Edit(T2 model, string mangerId)
@@ -65,6 +56,15 @@ namespace MangerService
                 return default;
             }
             Mapper.Map(model, entity);
+            return await SaveAndMap(entity, model, mangerId, "Edit");
+        }
+
+        /// <summary>
+        /// Saves the pending change and answers the entity mapped back; a failed save is logged and
+        /// answered with null.
+        /// </summary>
+        private async Task<T2> SaveAndMap(T1 entity, T2 model, string mangerId, string operation)
+        {
             try
             {
                 await db.SaveChangesAsync();
@@ -72,7 +72,7 @@ namespace MangerService
             }
             catch (Exception ex)
             {
-                await LogError(ex, typeof(T1).Name + "/Edit", mangerId, model);
+                await LogError(ex, typeof(T1).Name + "/" + operation, mangerId, model);
                 return default;
             }
         }
