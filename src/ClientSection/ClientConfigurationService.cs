@@ -44,9 +44,9 @@ namespace MangerService.ClientSection
 
                         if (item.ClientConfigurationId != null)
                         {
-                            // Lookup filters on the item's own ClientId, not the clientId
-                            // argument, so an id belonging to another client is skipped silently.
-                            var ClientConfigurationExist = await db.ClientConfigurations.FirstOrDefaultAsync(s => s.ClientConfigurationId == item.ClientConfigurationId && s.ClientId == item.ClientId);
+                            // Lookup filters on the clientId argument, so an id belonging to
+                            // another client is skipped silently.
+                            var ClientConfigurationExist = await db.ClientConfigurations.FirstOrDefaultAsync(s => s.ClientConfigurationId == item.ClientConfigurationId && s.ClientId == clientId);
                             if (ClientConfigurationExist != null)
                             {
                                 db.ClientConfigurations.Remove(ClientConfigurationExist);
@@ -73,9 +73,9 @@ namespace MangerService.ClientSection
                         }
                         else
                         {
-                            // An id that no longer exists is ignored rather than treated as an
-                            // error.
-                            var ClientConfigurationExist = await db.ClientConfigurations.FirstOrDefaultAsync(s => s.ClientConfigurationId == item.ClientConfigurationId && s.ClientId == item.ClientId);
+                            // An id that no longer exists, or belongs to another client, is
+                            // ignored rather than treated as an error.
+                            var ClientConfigurationExist = await db.ClientConfigurations.FirstOrDefaultAsync(s => s.ClientConfigurationId == item.ClientConfigurationId && s.ClientId == clientId);
                             if (ClientConfigurationExist != null)
                             {
                                 ClientConfigurationExist.Json = item.Json;
@@ -103,7 +103,11 @@ namespace MangerService.ClientSection
                 // The whole input list is logged so the failed batch can be inspected; rollback
                 // then discards every change from this call.
                 await LogError(ex, GetType().Name + "/Operation", mangerId, list);
-                await transaction.RollbackAsync();
+                // After a commit there is nothing left to roll back.
+                if (db.Database.CurrentTransaction != null)
+                {
+                    await transaction.RollbackAsync();
+                }
                 await transaction.DisposeAsync();
                 return null;
             }

@@ -62,6 +62,11 @@ namespace MangerService.Tests
         [Fact]
         public async Task ConfigurationSaveAddsThenUpdatesAndRemoves()
         {
+            var others = await configurations.Save(new List<ClientConfigurationViewModel>
+            {
+                new ClientConfigurationViewModel { ClientConfigurationTypeId = 1, Json = "{\"c\":1}" },
+                new ClientConfigurationViewModel { ClientConfigurationTypeId = 2, Json = "{\"d\":1}" }
+            }, 8, "m0");
             var added = await configurations.Save(new List<ClientConfigurationViewModel>
             {
                 new ClientConfigurationViewModel { ClientConfigurationTypeId = 1, Json = "{\"a\":1}" },
@@ -71,12 +76,17 @@ namespace MangerService.Tests
 
             added[0].Json = "{\"a\":2}";
             added[1].Json = "";
-            var saved = await configurations.Save(added, 7, "m2");
+            var saved = await configurations.Save(added.Concat(new[]
+            {
+                new ClientConfigurationViewModel { ClientConfigurationId = others[0].ClientConfigurationId, ClientId = 8, Json = "{\"c\":2}" },
+                new ClientConfigurationViewModel { ClientConfigurationId = others[1].ClientConfigurationId, ClientId = 8, Json = "" }
+            }).ToList(), 7, "m2");
 
             var entry = Assert.Single(saved);
             Assert.Equal("{\"a\":2}", entry.Json);
             Assert.Equal(JsonConvert.SerializeObject(saved), JsonConvert.SerializeObject(await configurations.GetClientConfiguration(7)));
-            var row = await db.ClientConfigurations.SingleAsync();
+            Assert.Equal(JsonConvert.SerializeObject(others), JsonConvert.SerializeObject(await configurations.GetClientConfiguration(8)));
+            var row = await db.ClientConfigurations.SingleAsync(s => s.ClientId == 7);
             Assert.Equal(("m1", "m2"), (row.CreatedId, row.ModifiedId));
             Assert.NotNull(row.ModifiedDate);
         }
