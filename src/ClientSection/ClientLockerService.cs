@@ -24,14 +24,13 @@ namespace MangerService.ClientSection
         /// </summary>
         public async Task<object> GetAllSimple(int clientId)
         {
-            var res = await db.ClientLockers.Where(s=>s.ClientId== clientId).Select(s => new
+            return await db.ClientLockers.Where(s=>s.ClientId== clientId).Select(s => new
             {
                 id = s.ClientLockerId,
                 name = s.Name
                 
 
             }).ToListAsync();
-            return res;
         }
         /// <summary>
         /// Lockers are never hard deleted through this service; use Deactivate.
@@ -68,11 +67,10 @@ namespace MangerService.ClientSection
 
         public async Task<List<ClientLockerViewModel>> GetByClientId(int id)
         {
-            var mapper = Mapper;
             var ClientLockerList = await db.ClientLockers
                 .Where(x => x.ClientId == id).ToListAsync();
 
-            return mapper.Map<List<ClientLockerViewModel>>(ClientLockerList);
+            return Mapper.Map<List<ClientLockerViewModel>>(ClientLockerList);
         }
     }
 }
